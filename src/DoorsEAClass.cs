@@ -300,10 +300,17 @@ void addExternalLink(string sModule, string sId, string sPath) {
                 key.SetValue(sName, sValue);
         }
 
-        /// <summary>Opens the help page shipped beside the add-in with the system's viewer.</summary>
+        /// <summary>
+        /// Opens the help page shipped beside the add-in with the system's viewer; Mono opens no
+        /// documents itself, so there xdg-open does.
+        /// </summary>
         public static void OpenHelp(EA.Repository repository, string sPage)
         {
-            Process.Start(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "Help", sPage));
+            string sPath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "Help", sPage);
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                Process.Start("xdg-open", "\"" + sPath + "\"");
+            else
+                Process.Start(sPath);
         }
 
         #endregion
