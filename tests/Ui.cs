@@ -21,6 +21,8 @@ namespace DoorsEASync.Tests
         protected static readonly string Root = Path.Combine(Path.GetTempPath(), "DoorsEASyncTests");
         protected static readonly string ModelPath = Path.Combine(Root, "model.xml");
         protected static readonly string DatabasePath = Path.Combine(Root, "doors.xml");
+        protected readonly EA.Repository Repository = new EA.Repository();
+        protected readonly DoorsEAClass AddIn = new DoorsEAClass();
         protected readonly List<string> Messages = new List<string>();
         readonly Queue<KeyValuePair<Func<Form, bool>, Action<Form>>> steps = new Queue<KeyValuePair<Func<Form, bool>, Action<Form>>>();
         readonly Timer timer = new Timer { Interval = 50 };
@@ -45,6 +47,8 @@ namespace DoorsEASync.Tests
             Registry.CurrentUser.DeleteSubKeyTree(@"Software\DoorsEASync", false);
             DoorsEAClass.createfolders();
             session.sessDoors = null;
+            Repository.OpenFile(ModelPath);
+            AddIn.EA_Connect(Repository);
             timer.Tick += Tick;
             timer.Start();
         }
@@ -79,8 +83,8 @@ namespace DoorsEASync.Tests
             try
             {
                 if (failure != null)
-                    throw failure;
-                if (steps.Count == 0 || pending)
+                    steps.Clear();
+                else if (steps.Count == 0 || pending)
                     waitingSince = DateTime.Now;
                 else if (Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && steps.Peek().Key(f)) is Form form)
                 {
@@ -104,11 +108,11 @@ namespace DoorsEASync.Tests
             }
             catch (Exception ex)
             {
-                failure = failure ?? ex;
-                steps.Clear();
+                failure = ex;
+            }
+            if (failure != null)
                 foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
                     open.Close();
-            }
         }
 
         /// <summary>Fails with what went wrong in a step, or when a step never found its window.</summary>

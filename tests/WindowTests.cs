@@ -26,9 +26,6 @@ namespace DoorsEASync.Tests
             Console.SetOut(console);
             Assert.Equal("-&DOORS EA Sync\n  Import from DOORS\n  Export to DOORS\n", output.ToString().Replace("\r", ""));
 
-            EA.Repository repository = new EA.Repository();
-            DoorsEAClass addIn = new DoorsEAClass();
-            addIn.EA_Connect(repository);
             foreach (string[] expected in new[] {
                 new[] { "Import from DOORS", "Import Links", "Import External Links", "Import Discussions" },
                 new[] { "Export to DOORS", "Export Connectors", "Export Files" } })
@@ -38,7 +35,7 @@ namespace DoorsEASync.Tests
                     Assert.Equal(expected, new[] { w.Text }.Concat(All(w).OfType<CheckBox>().Where(c => c.Visible).OrderBy(c => c.Left).Select(c => c.Text)));
                     Click(w, "button1");
                 });
-                addIn.EA_MenuClick(repository, "TreeView", "-&DOORS EA Sync", expected[0]);
+                AddIn.EA_MenuClick(Repository, "TreeView", "-&DOORS EA Sync", expected[0]);
             }
             Done();
         }
