@@ -62,7 +62,7 @@ namespace DOORSCOM
                     break;
                 case "setAttribute":
                     if (!module.Elements("Attribute").Any(a => (string)a.Attribute("Name") == args[2]))
-                        module.Elements("Attribute").Last().AddAfterSelf(new XElement("Attribute", new XAttribute("Name", args[2]), new XAttribute("Description", ""), new XAttribute("System", false)));
+                        module.AddFirst(new XElement("Attribute", new XAttribute("Name", args[2]), new XAttribute("Description", ""), new XAttribute("System", false)));
                     XElement value = Object(obj, args).Elements("Value").FirstOrDefault(v => (string)v.Attribute("Name") == args[2]);
                     if (value == null)
                         obj.AddFirst(value = new XElement("Value", new XAttribute("Name", args[2])));
