@@ -383,9 +383,14 @@ void addExternalLink(string sModule, string sId, string sPath) {
 
         #region profiles
 
+        public static string ProfileExtension(string sAction)
+        {
+            return sAction == LanguageUtilities.GetStringValue("IMPORT") ? ImportExtension : ExportFileExtension;
+        }
+
         public static string ProfilePath(string sAction, string sProfileName)
         {
-            return sSaveProfilesPath + sProfileName + (sAction == LanguageUtilities.GetStringValue("IMPORT") ? ImportExtension : ExportFileExtension);
+            return sSaveProfilesPath + sProfileName + ProfileExtension(sAction);
         }
 
         static DataTable NewTable(params string[] columns)
@@ -613,7 +618,9 @@ void addExternalLink(string sModule, string sId, string sPath) {
             foreach (EA.Element element in elements)
             {
                 string sId = objectIds[element.ElementID];
-                XElement obj = objects.Elements("Object").FirstOrDefault(o => (string)o.Attribute("Id") == sId) ?? new XElement("Object");
+                XElement obj;
+                if (!objectsByGuid.TryGetValue(element.ElementGUID, out obj))
+                    obj = new XElement("Object");
                 string sTo;
                 if (session.exportConnector)
                     foreach (EA.Connector connector in element.Connectors)

@@ -45,8 +45,7 @@ namespace DoorsEASync
 
         private void LoadProfiles()
         {
-            string sExtension = Path.GetExtension(DoorsEAClass.ProfilePath(session.schoosedActioninActionWindow, ""));
-            profilesList.DataSource = Directory.EnumerateFiles(DoorsEAClass.sSaveProfilesPath, "*" + sExtension)
+            profilesList.DataSource = Directory.EnumerateFiles(DoorsEAClass.sSaveProfilesPath, "*" + DoorsEAClass.ProfileExtension(session.schoosedActioninActionWindow))
                 .Where(file => (string)XElement.Load(file).Element("Profile").Attribute("ModulePath") == modulePath)
                 .Select(file => Path.GetFileNameWithoutExtension(file)).ToList();
             editBtn.Enabled = profilesList.Items.Count > 0;

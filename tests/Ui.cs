@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using Microsoft.Win32;
 using Xunit;
 
@@ -154,8 +155,8 @@ namespace DoorsEASync.Tests
 
         protected static void WriteModules(params string[] paths)
         {
-            new System.Xml.Linq.XElement("Modules", paths.Select(p => new System.Xml.Linq.XElement("Module",
-                new System.Xml.Linq.XAttribute("Name", p.Substring(p.LastIndexOf('/') + 1)), new System.Xml.Linq.XAttribute("Path", p))))
+            new XElement("Modules", paths.Select(p => new XElement("Module",
+                new XAttribute("Name", p.Substring(p.LastIndexOf('/') + 1)), new XAttribute("Path", p))))
                 .Save(DoorsEAClass.swriteModPath);
         }
 
