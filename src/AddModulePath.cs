@@ -85,7 +85,7 @@ namespace DoorsEASync
         }
         private void MOD_SEL_BTN_MouseEnter(object sender, EventArgs e)
         {
-            System.Windows.Forms.ToolTip objToolTip = new ToolTip();
+            objToolTip = objToolTip ?? new ToolTip();
             objToolTip.SetToolTip(MOD_SEL_BTN, LanguageUtilities.GetStringValue("GOTO_DOORS"));
         }
         private void moduleSaveBtn_KeyDown(object sender, KeyEventArgs e)
@@ -107,6 +107,7 @@ namespace DoorsEASync
         private System.Windows.Forms.Label MOD_CONC_Name;
         private System.Windows.Forms.TextBox MOD_CONC_NAME_VAL;
         private System.Windows.Forms.Button MOD_SEL_BTN;
+        private System.Windows.Forms.ToolTip objToolTip;
 
         /// <summary>
         /// Clean up any resources being used.
@@ -118,6 +119,8 @@ namespace DoorsEASync
             {
                 components.Dispose();
             }
+            if (disposing && (objToolTip != null))
+                objToolTip.Dispose();
             base.Dispose(disposing);
         }
 

@@ -134,6 +134,7 @@ namespace DoorsEASync
                     string.IsNullOrWhiteSpace(row.Cells[getImportLinkCol].Value.ToString()))
                 {
                     continueBtn.Enabled = false;
+                    Save.Enabled = true;
                     MessageBox.Show("Invalid Data Found, Set Link or Artifact in the dropdown list");
                     return;
                 }

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Security;
 
 namespace DoorsEASync
 {
@@ -303,11 +304,14 @@ namespace DoorsEASync
 
                 var unusedDescriptions = descriptions.Except(from r in session.DTtoShowInGridofMapngWindow.AsEnumerable() select r.Field<string>("EA"));
 
-                DataTable subtable = (from row in session.sesDTListEAProp.AsEnumerable()
+                // Copies into a clone of the list, so that no row left, every property mapped,
+                // gives an empty table rather than an exception.
+                DataTable subtable = session.sesDTListEAProp.Clone();
+                (from row in session.sesDTListEAProp.AsEnumerable()
                                       join EnterpriseArchitect in unusedDescriptions
                                           on row.Field<string>("EAProperties")
                                           equals EnterpriseArchitect
-                                      select row).CopyToDataTable();
+                                      select row).CopyToDataTable(subtable, LoadOption.OverwriteChanges);
 
                 DataRow DR1 = subtable.Select("EAProperties = 'Tagged Value'").FirstOrDefault();
                 DataRow DR2 = subtable.Select("EAProperties = ' '").FirstOrDefault();
@@ -394,11 +398,13 @@ namespace DoorsEASync
             {
                 sAction = actionTypeComBox.SelectedItem.ToString();
             }
-                // saveProfile catches its own exceptions, so these two lines run whether or not
-                // the file was written.
-                saveProfile(sAction);
-                saveSettingsBtn.Enabled = false;
-                _isFormDirty = false;
+                // saveProfile catches its own exceptions and returns false where the file was not
+                // written; Save then stays enabled and the form dirty.
+                if (saveProfile(sAction))
+                {
+                    saveSettingsBtn.Enabled = false;
+                    _isFormDirty = false;
+                }
         }
         private List<string> GetRequireTypes()
         {
@@ -500,7 +506,7 @@ namespace DoorsEASync
             }
         }
 
-        public void saveProfile(string sAction)
+        public bool saveProfile(string sAction)
         {
             try
             {
@@ -515,7 +521,7 @@ namespace DoorsEASync
                 sEleType = sEleType.Replace(" ", "");
                 String RequireType = RequirementTypeDropDown.Text;
 
-                sbSaveSettingsFile.Append("<Profile  Name=\"" + profileName.Text + "\" Type=\"" + sAction + "\" ProfileElement=\"" + sEleType + "\" ProfileStereotype=\"" + RequireType + "\"  ModulePath=\"" + session.sSessionModulePath + "\" />");
+                sbSaveSettingsFile.Append("<Profile  Name=\"" + SecurityElement.Escape(profileName.Text) + "\" Type=\"" + sAction + "\" ProfileElement=\"" + SecurityElement.Escape(sEleType) + "\" ProfileStereotype=\"" + SecurityElement.Escape(RequireType) + "\"  ModulePath=\"" + SecurityElement.Escape(session.sSessionModulePath) + "\" />");
 
                 sbSaveSettingsFile.Append("<Attributes>");
 
@@ -544,14 +550,14 @@ namespace DoorsEASync
                         // to "".
                         if (DoorsAttrName != "")
                         {
-                            sbSaveSettingsFile.Append("<Attribute  DoorsAttr=\"" + DoorsAttrName + "\" EAAttr=\"" + EAAttrName + "\" Tag=\"" + Tag + "\"/>");
+                            sbSaveSettingsFile.Append("<Attribute  DoorsAttr=\"" + SecurityElement.Escape(DoorsAttrName) + "\" EAAttr=\"" + SecurityElement.Escape(EAAttrName) + "\" Tag=\"" + SecurityElement.Escape(Tag) + "\"/>");
                         }
                     }
                     else if (sAction == LanguageUtilities.GetStringValue("EXPORT")) //Export
                     {
                         if (EAAttrName != "")
                         {
-                            sbSaveSettingsFile.Append("<Attribute  DoorsAttr=\"" + DoorsAttrName + "\" EAAttr=\"" + EAAttrName + "\" Tag=\"" + Tag + "\"/>");
+                            sbSaveSettingsFile.Append("<Attribute  DoorsAttr=\"" + SecurityElement.Escape(DoorsAttrName) + "\" EAAttr=\"" + SecurityElement.Escape(EAAttrName) + "\" Tag=\"" + SecurityElement.Escape(Tag) + "\"/>");
                         }
                     }
                 }
@@ -576,16 +582,19 @@ namespace DoorsEASync
                 // Passing false overwrites an existing file of the same name. StreamWriter writes
                 // UTF-8 by default, matching the declaration above. If sPath is still null because
                 // the action is neither Import nor Export, the constructor throws and the catch
-                // logs it.
+                // logs and reports it.
                 using (StreamWriter write = new StreamWriter(sPath,false))
                 {
                     write.Write(data);
                 };
                 _isFormDirty = false;
+                return true;
             }
             catch (Exception Ex)
             {
                 ErrorLogs.LogException(Ex, "save Profile || Error Save Settings file");
+                MessageBox.Show("The profile could not be saved: " + Ex.Message);
+                return false;
             }
         }
 
@@ -611,7 +620,8 @@ namespace DoorsEASync
             dt.AcceptChanges();
 
             dGridMapDoorsEAAttr.DataSource = dt;
-
+            // The added row raises no CellValueChanged, so Save and the dirty flag are set here.
+            enableSaveBtn();
         }
 
        
@@ -670,8 +680,11 @@ namespace DoorsEASync
                         {
                             sAction = actionTypeComBox.SelectedItem.ToString();
                         }
-                        saveProfile(sAction);
-                        _isFormDirty = false;
+                        // A profile that could not be written keeps the form open.
+                        if (saveProfile(sAction))
+                            _isFormDirty = false;
+                        else
+                            e.Cancel = true;
                         break;
                     case DialogResult.Cancel:
                         e.Cancel = true;

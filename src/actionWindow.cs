@@ -271,6 +271,8 @@ namespace DoorsEASync
         {
             // Each module change refilters the profile list for that module.
             profileList.DataSource = LoadProfiles(actionBtn.Text);
+            if (profileList.Items.Count == 0)
+                actionBtn.Enabled = false;
         }
 
         private void button1_Click(object sender, EventArgs e)
@@ -398,6 +400,7 @@ namespace DoorsEASync
                     width = vertScrollBarWidth;
                 } 
             }
+            objGraphics.Dispose();
             ModConne.DropDownWidth = width;
         }
 
@@ -415,6 +418,7 @@ namespace DoorsEASync
                     width = vertScrollBarWidth;
                 }
             }
+            objGraphics.Dispose();
             profileList.DropDownWidth = width;
         }
 

@@ -35,7 +35,7 @@ namespace DoorsEASync.Tests
             On<MappingWindowOption>(m =>
             {
                 Assert.Equal(new[] { "Object Heading", "Object Text", "Priority", "Last Modified By" }, Column(m, "Doors"));
-                Get<TextBox>(m, "profileName").Text = "Imp";
+                Get<TextBox>(m, "profileName").Text = "R&D";
             });
             Map(1, 1, "Notes");
             Map(1, 2, "Tagged Value");
@@ -54,12 +54,12 @@ namespace DoorsEASync.Tests
             Answer("No");
             On<ProfileManager>(p =>
             {
-                Assert.Equal(new object[] { "Imp" }, Get<ListBox>(p, "profilesList").Items.Cast<object>());
+                Assert.Equal(new object[] { "R&D" }, Get<ListBox>(p, "profilesList").Items.Cast<object>());
                 Click(p, "editBtn");
             });
             On<MappingWindowOption>(m =>
             {
-                Assert.Equal("Imp", Get<TextBox>(m, "profileName").Text);
+                Assert.Equal("R&D", Get<TextBox>(m, "profileName").Text);
                 Assert.Equal(new[] { "", "Notes", "Tagged Value", "" }, Column(m, "EA"));
                 Click(m, "cancel_mapping");
             });
@@ -106,18 +106,55 @@ namespace DoorsEASync.Tests
             On<ProfileManager>(p =>
             {
                 Assert.Equal(new object[] { "Exp" }, Get<ListBox>(p, "profilesList").Items.Cast<object>());
-                Click(p, "closeBtn");
+                Click(p, "editBtn");
             });
+            On<MappingWindowOption>(m => Click(m, "addTVButton"));
+            On<AddTagName>(t => { Get<TextBox>(t, "tagName").Text = "Owner"; Click(t, "ok_btn"); });
+            string file = DoorsEAClass.sSaveProfilesPath + "Exp.eprofile", aside = Path.Combine(Root, "aside");
+            On<MappingWindowOption>(m =>
+            {
+                File.Move(file, aside);
+                Directory.CreateDirectory(file);
+                Click(m, "cancel_mapping");
+            });
+            Answer("Yes");
+            Answer("OK");
+            On<MappingWindowOption>(m =>
+            {
+                Directory.Delete(file);
+                File.Move(aside, file);
+                Click(m, "cancel_mapping");
+            });
+            Answer("Yes");
+            On<ProfileManager>(p => Click(p, "closeBtn"));
             new ProfileManager("/Project/SysReq").ShowDialog();
             Done();
-            Assert.Empty(Messages);
+            Assert.Equal(new[] { "Would you like to save changes before closing?", "The profile could not be saved", "Would you like to save changes before closing?" },
+                Messages.Select(m => m.Split(':')[0]));
             XElement profiles = XElement.Load(DoorsEAClass.sSaveProfilesPath + "Exp.eprofile");
             Assert.Equal("Requirement", (string)profiles.Element("Profile").Attribute("ProfileElement"));
             string[] rows = profiles.Element("Attributes").Elements()
                 .Select(a => (string)a.Attribute("DoorsAttr") + "=" + (string)a.Attribute("EAAttr") + ":" + (string)a.Attribute("Tag")).ToArray();
-            Assert.Equal(9, rows.Length);
+            Assert.Equal(10, rows.Length);
             Assert.Equal("Object Heading=Name:", rows[0]);
             Assert.Equal("Priority=Priority:Yes", rows[8]);
+            Assert.Equal("=Owner:Yes", rows[9]);
+        }
+
+        [Fact]
+        public void ImportPickerStillOffersTaggedValueWhenEveryPropertyIsMapped()
+        {
+            session.schoosedActioninActionWindow = "Import";
+            session.sSessionModulePath = "/Project/SysReq";
+            string[] properties = { " ", "Name", "Alias", "Notes", "Status", "Author", "Version", "Phase", "Stereotype", "Tagged Value" };
+            WriteProfile("Full.iprofile", "/Project/SysReq", "Requirement", "None", properties.Select((p, i) => "Attr " + i + "|" + p + "|").ToArray());
+            On<ProfileManager>(p => Click(p, "editBtn"));
+            Map(1, 1, "Tagged Value");
+            On<MappingWindowOption>(m => Click(m, "cancel_mapping"));
+            Answer("No");
+            On<ProfileManager>(p => Click(p, "closeBtn"));
+            new ProfileManager("/Project/SysReq").ShowDialog();
+            Done();
         }
     }
 }

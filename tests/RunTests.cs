@@ -26,10 +26,12 @@ namespace DoorsEASync.Tests
                 On<ImportExternalFiles>(f =>
                 {
                     DataGridView grid = Get<DataGridView>(f, "ImportFiledataGridView");
+                    grid.Rows[0].Cells["ImportLink"].Value = importLinksAs[0];
                     Click(f, "Save");
                     for (int i = 0; i < importLinksAs.Length; i++)
                         grid.Rows[i].Cells["ImportLink"].Value = importLinksAs[i];
                     Click(f, "Save");
+                    Assert.True(Get<Button>(f, "continueBtn").Enabled);
                     Click(f, "continueBtn");
                 });
             if (importLinksAs.Length > 0)

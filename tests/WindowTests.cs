@@ -87,7 +87,7 @@ namespace DoorsEASync.Tests
         [Fact]
         public void ActionWindowListsTheModulesProfilesOfItsKindAndRemembersTheSelection()
         {
-            WriteModules("/Project/SysReq", "/Project/Archive");
+            WriteModules("/Project/SysReq", "/Project/Archive", "/Project/Spare");
             WriteProfile("A.iprofile", "/Project/SysReq", "Requirement", "None");
             WriteProfile("B.iprofile", "/Project/Archive", "Requirement", "None");
             WriteProfile("C.eprofile", "/Project/SysReq", "Requirement", "None");
@@ -96,6 +96,12 @@ namespace DoorsEASync.Tests
             {
                 Get<ComboBox>(w, "ModConne").SelectedItem = "/Project/SysReq";
                 Assert.Equal(new[] { "A", "D" }, Items(Get<ComboBox>(w, "profileList")));
+                Get<ComboBox>(w, "profileList").SelectedItem = "D";
+                Assert.True(Get<Button>(w, "actionBtn").Enabled);
+                Get<ComboBox>(w, "ModConne").SelectedItem = "/Project/Spare";
+                Assert.Empty(Items(Get<ComboBox>(w, "profileList")));
+                Assert.False(Get<Button>(w, "actionBtn").Enabled);
+                Get<ComboBox>(w, "ModConne").SelectedItem = "/Project/SysReq";
                 Get<ComboBox>(w, "profileList").SelectedItem = "D";
                 Click(w, "button1");
             });
