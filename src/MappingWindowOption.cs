@@ -96,12 +96,12 @@ namespace DoorsEASync
             // While this is true, the change handlers skip enableSaveBtn, so filling the controls
             // below neither enables Save nor marks the form dirty.
             _Initializing = true;
-            string[] a_ElemTypes_1 ={ "Activity", "Action",  "Actor",
+            string[] a_ElemTypes ={ "Activity", "Action",  "Actor",
             "Artifact", "Class", "Collaboration", "Component", "Decision", "MergeNode", "DeploymentSpecification",
             "Entity", "Event", "GUIElement", "Interface", "Node","Device","ExecutionEnvironment","Object","Screen",
             "State","StateNode","UseCase","Requirement","Change", "Issue", "Feature","Signal","Risk","Task","Test", "Defect", "DataType", "Enumeration"};
             
-            elemTypeDropDown.Items.AddRange(a_ElemTypes_1 as object[]);
+            elemTypeDropDown.Items.AddRange(a_ElemTypes);
 
             lRequireTypes = GetRequireTypes();
             RequirementTypeDropDown.DataSource = lRequireTypes;
@@ -228,23 +228,23 @@ namespace DoorsEASync
                 session.tagSNO = null;
                 session.toRem = dGridMapDoorsEAAttr.Rows[e.RowIndex].Cells["Doors"].Value.ToString();
                 session.tagSNO = dGridMapDoorsEAAttr.Rows[e.RowIndex].Cells["Tag"].Value.ToString();
-                session.curChoosenActioninMapWindow = actionTypeComBox.Text.ToString();
+                session.curChoosenActioninMapWindow = actionTypeComBox.Text;
                 var existingAttributesCopy = session.toRem;
                 if (session.DTtoShowInGridofMapngWindow != null)
                 {
-                    var descriptions = from r in session.sesDTListDoorsProp.AsEnumerable() select r.Field<string>("Doors");
+                    var attributeNames = from r in session.sesDTListDoorsProp.AsEnumerable() select r.Field<string>("Doors");
 
                     // Except returns distinct names, so each DOORS property is listed at most
                     // once, and properties already in the grid are left out.
-                    var unusedDescriptions = descriptions.Except(from r in session.DTtoShowInGridofMapngWindow.AsEnumerable() select r.Field<string>("Doors"));
+                    var unusedAttributeNames = attributeNames.Except(from r in session.DTtoShowInGridofMapngWindow.AsEnumerable() select r.Field<string>("Doors"));
 
                     // CopyToDataTable throws InvalidOperationException when no rows remain, that
                     // is, when every DOORS property is already mapped. The outer catch only logs
                     // that case.
                     DataTable subtable = (from row in session.sesDTListDoorsProp.AsEnumerable()
-                                          join DoorsProperList in unusedDescriptions
+                                          join unusedName in unusedAttributeNames
                                               on row.Field<string>("Doors")
-                                              equals DoorsProperList
+                                              equals unusedName
                                           select row).CopyToDataTable();
                     try
                     {
@@ -297,28 +297,27 @@ namespace DoorsEASync
             session.tagSNO = dGridMapDoorsEAAttr.Rows[e.RowIndex].Cells["Tag"].Value.ToString();
 
             var existingAttributesCopy = session.toRem;
-            session.curChoosenActioninMapWindow = actionTypeComBox.Text.ToString();
+            session.curChoosenActioninMapWindow = actionTypeComBox.Text;
             if (session.DTtoShowInGridofMapngWindow != null)
             {
-                var descriptions = from r in session.sesDTListEAProp.AsEnumerable() select r.Field<string>("EAProperties");
+                var propertyNames = from r in session.sesDTListEAProp.AsEnumerable() select r.Field<string>("EAProperties");
 
-                var unusedDescriptions = descriptions.Except(from r in session.DTtoShowInGridofMapngWindow.AsEnumerable() select r.Field<string>("EA"));
+                var unusedPropertyNames = propertyNames.Except(from r in session.DTtoShowInGridofMapngWindow.AsEnumerable() select r.Field<string>("EA"));
 
                 // Copies into a clone of the list, so that no row left, every property mapped,
                 // gives an empty table rather than an exception.
                 DataTable subtable = session.sesDTListEAProp.Clone();
                 (from row in session.sesDTListEAProp.AsEnumerable()
-                                      join EnterpriseArchitect in unusedDescriptions
+                                      join unusedName in unusedPropertyNames
                                           on row.Field<string>("EAProperties")
-                                          equals EnterpriseArchitect
+                                          equals unusedName
                                       select row).CopyToDataTable(subtable, LoadOption.OverwriteChanges);
 
-                DataRow DR1 = subtable.Select("EAProperties = 'Tagged Value'").FirstOrDefault();
-                DataRow DR2 = subtable.Select("EAProperties = ' '").FirstOrDefault();
+                DataRow taggedValueRow = subtable.Select("EAProperties = 'Tagged Value'").FirstOrDefault();
 
                 // Tagged Value is put back even when a row already uses it, so several rows can
                 // map to tagged values. Except would otherwise have removed it.
-                if (DR1 == null)
+                if (taggedValueRow == null)
                 {
                     DataRow dr = subtable.NewRow();
                     dr["EAProperties"] = "Tagged Value";
@@ -410,17 +409,17 @@ namespace DoorsEASync
         {
             // The query returns XML with rows under Dataset_0/Data. A null result makes this
             // method return null, which leaves the requirement type list unbound.
-            string resultXML2 = DoorsEAClass.EArep.SQLQuery("select t_requiretypes.Requirement from t_requiretypes");
-            if (resultXML2 != null)
+            string resultXML = DoorsEAClass.EArep.SQLQuery("select t_requiretypes.Requirement from t_requiretypes");
+            if (resultXML != null)
             {
-                XElement xRoot2 = XElement.Parse(resultXML2);
-                XElement xElementsData = xRoot2.Element("Dataset_0").Element("Data");
+                XElement xRoot = XElement.Parse(resultXML);
+                XElement xElementsData = xRoot.Element("Dataset_0").Element("Data");
                 List<String> lRequireTypes = new List<string>();
                 // "None" is always the first choice.
                 lRequireTypes.Add("None");
                 foreach (XElement xTypes in xElementsData.Elements("Row"))
                 {
-                    String sRequireType = xTypes.Element("Requirement").Value.ToString();
+                    String sRequireType = xTypes.Element("Requirement").Value;
                     lRequireTypes.Add(sRequireType);
                 }
                 return lRequireTypes;
@@ -467,8 +466,7 @@ namespace DoorsEASync
 
         private void actionTypeComBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            string sAction =null;
-            sAction = actionTypeComBox.SelectedItem.ToString();
+            string sAction = actionTypeComBox.SelectedItem.ToString();
             if (sAction == "Import")
             {
                 if (elemTypeDropDown.SelectedItem != null && elemTypeDropDown.SelectedItem.ToString()== "Requirement")
