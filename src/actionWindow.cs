@@ -236,12 +236,12 @@ namespace DoorsEASync
                     string contents = File.ReadAllText(file);
                     string profilestring = "";
                     
-                    string elementName = "ModulePath";
+                    string attributeName = "ModulePath";
                     // Expects a Profile child of the root element. A file without one, invalid XML
                     // or no selected module throws, and the catch below ends the scan and returns
                     // the names found so far.
-                    XAttribute fooAttribute = XElement.Parse(contents).Element("Profile").Attribute(elementName);
-                    if (fooAttribute != null) profilestring = fooAttribute.Value;
+                    XAttribute modulePathAttribute = XElement.Parse(contents).Element("Profile").Attribute(attributeName);
+                    if (modulePathAttribute != null) profilestring = modulePathAttribute.Value;
 
                     string selectedmodule = ModConne.SelectedItem.ToString();
                     // String == is an exact, case-sensitive match, so a path differing only in
@@ -263,7 +263,7 @@ namespace DoorsEASync
         private void profileList_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Only enables; the button is disabled where the profile list becomes empty.
-            if ((profileList.Text != null) && (!profileList.Text.ToString().Equals("")))
+            if ((profileList.Text != null) && (!profileList.Text.Equals("")))
                 actionBtn.Enabled = true;
         }
         
@@ -391,13 +391,13 @@ namespace DoorsEASync
             Graphics objGraphics = ModConne.CreateGraphics();
             System.Drawing.Font objFont = ModConne.Font;
             int width = ModConne.DropDownWidth;
-            int vertScrollBarWidth = 0;
-            foreach (string comoVal in DoorsEAClass.ModulePathList)
+            int itemWidth = 0;
+            foreach (string comboVal in DoorsEAClass.ModulePathList)
             {
-                vertScrollBarWidth = (int)objGraphics.MeasureString(comoVal, objFont).Width;
-                if (width < vertScrollBarWidth)
+                itemWidth = (int)objGraphics.MeasureString(comboVal, objFont).Width;
+                if (width < itemWidth)
                 {
-                    width = vertScrollBarWidth;
+                    width = itemWidth;
                 } 
             }
             objGraphics.Dispose();
@@ -409,13 +409,13 @@ namespace DoorsEASync
             Graphics objGraphics = profileList.CreateGraphics();
             System.Drawing.Font objFont = profileList.Font;
             int width = profileList.DropDownWidth;
-            int vertScrollBarWidth = 0;
-            foreach (string comoVal in DoorsEAClass.ProfileNamesList)
+            int itemWidth = 0;
+            foreach (string comboVal in DoorsEAClass.ProfileNamesList)
             {
-                vertScrollBarWidth = (int)objGraphics.MeasureString(comoVal, objFont).Width;
-                if (width < vertScrollBarWidth)
+                itemWidth = (int)objGraphics.MeasureString(comboVal, objFont).Width;
+                if (width < itemWidth)
                 {
-                    width = vertScrollBarWidth;
+                    width = itemWidth;
                 }
             }
             objGraphics.Dispose();
