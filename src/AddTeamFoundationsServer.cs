@@ -38,7 +38,7 @@ namespace DoorsEASync
             DGServerList.AutoGenerateColumns = false;
             DGServerList.AllowUserToAddRows = false;
 
-            var col0 = new DataGridViewTextBoxColumn
+            var moduleNameColumn = new DataGridViewTextBoxColumn
                        {
                            Name = "ModuleName",
                            DataPropertyName = "ModuleName",
@@ -47,15 +47,15 @@ namespace DoorsEASync
                        };
             // The minimum widths add up to 380 (188 + 192), which fits the 385-wide grid because
             // row headers are hidden.
-            var col3 = new DataGridViewTextBoxColumn
+            var modulePathColumn = new DataGridViewTextBoxColumn
                        {
                            Name = "ModulePath",
                            DataPropertyName = "ModulePath",
                            MinimumWidth = 192,
                            ReadOnly = true,
                        };
-            DGServerList.Columns.Add(col0);
-            DGServerList.Columns.Add(col3);
+            DGServerList.Columns.Add(moduleNameColumn);
+            DGServerList.Columns.Add(modulePathColumn);
 
             DGServerList.Columns["ModuleName"].HeaderText = "Module Name";
             DGServerList.Columns["ModulePath"].HeaderText = "Module Path";
@@ -130,7 +130,7 @@ namespace DoorsEASync
 
         void btnRemove_Click(object sender, EventArgs e)
         {
-            string result;
+            string moduleName;
             try
             {
                 if (DGServerList.RowCount > 0)
@@ -138,8 +138,8 @@ namespace DoorsEASync
                     // MultiSelect is off with full-row select, so SelectedRows[0] is the one
                     // chosen row. Cell 0 is the name and cell 1 the path. With no selection the
                     // index throws, and the empty catch ends the click with no change.
-                    result = DGServerList.SelectedRows[0].Cells[0].Value.ToString();
-                    string filePath = DGServerList.SelectedRows[0].Cells[1].Value.ToString();
+                    moduleName = DGServerList.SelectedRows[0].Cells[0].Value.ToString();
+                    string modulePath = DGServerList.SelectedRows[0].Cells[1].Value.ToString();
 
                     if (MessageBox.Show(LanguageUtilities.GetStringValue("WARN_DELETE"), "MDG Link for Doors"
                         , MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
@@ -147,10 +147,10 @@ namespace DoorsEASync
                         // The module entry is removed only when DeleteModuleProfiles returns true.
                         // That means no profile uses the path, or the user agreed to delete those
                         // profiles.
-                        if (DeleteModuleProfiles(filePath))
+                        if (DeleteModuleProfiles(modulePath))
                         {
                             session.moduleConcAction = "DEL_MOD";
-                            DoorsEAClass.updateModuleConnectionFile(result, filePath);
+                            DoorsEAClass.updateModuleConnectionFile(moduleName, modulePath);
                             // refresh datagrid
                             DGServerList.DataSource = DoorsEAClass.ModuleManager;
                             EnableDeleteEditBtn();
@@ -226,17 +226,17 @@ namespace DoorsEASync
 
         void btnView_Click(object sender, EventArgs e)
         {
-            string result;
+            string moduleName;
             try
             {
                 if (DGServerList.RowCount > 0)
                 {
                     TopMost = false;
-                    result = DGServerList.SelectedRows[0].Cells[0].Value.ToString();
-                    string filePath = DGServerList.SelectedRows[0].Cells[1].Value.ToString();
+                    moduleName = DGServerList.SelectedRows[0].Cells[0].Value.ToString();
+                    string modulePath = DGServerList.SelectedRows[0].Cells[1].Value.ToString();
                     // Opens the editor on the selected name and path, then reloads the list
                     // whatever the dialog returns.
-                    var winform = new AddModulePath("EDIT_MOD", result, filePath);
+                    var winform = new AddModulePath("EDIT_MOD", moduleName, modulePath);
                     winform.ShowDialog();
                     DGServerList.DataSource = null;
                     DoorsEAClass.ReadXMLAllModulesPath(DoorsEAClass.swriteModPath, null);
