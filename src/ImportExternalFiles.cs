@@ -31,34 +31,34 @@ namespace DoorsEASync
             LinkIDcolumn.Visible = false;
             LinkIDcolumn.ReadOnly = true;
 
-            DataGridViewTextBoxColumn ModObjIDCol = new DataGridViewTextBoxColumn();
-            ModObjIDCol.Name = "ElementName";
-            ModObjIDCol.DataPropertyName = "ElementName";
-            ModObjIDCol.MinimumWidth = 145;
-            ModObjIDCol.ReadOnly = true;
+            DataGridViewTextBoxColumn ElementNamecolumn = new DataGridViewTextBoxColumn();
+            ElementNamecolumn.Name = "ElementName";
+            ElementNamecolumn.DataPropertyName = "ElementName";
+            ElementNamecolumn.MinimumWidth = 145;
+            ElementNamecolumn.ReadOnly = true;
 
-            DataGridViewTextBoxColumn ModObjCaptionCol = new DataGridViewTextBoxColumn();
-            ModObjCaptionCol.Name = "ExternalFilePath";
-            ModObjCaptionCol.DataPropertyName = "ExternalFilePath";
-            ModObjCaptionCol.MinimumWidth = 141;
-            ModObjCaptionCol.ReadOnly = true;
+            DataGridViewTextBoxColumn ExternalFilePathcolumn = new DataGridViewTextBoxColumn();
+            ExternalFilePathcolumn.Name = "ExternalFilePath";
+            ExternalFilePathcolumn.DataPropertyName = "ExternalFilePath";
+            ExternalFilePathcolumn.MinimumWidth = 141;
+            ExternalFilePathcolumn.ReadOnly = true;
 
-            DataGridViewComboBoxColumn diffTypes = new DataGridViewComboBoxColumn();
-            diffTypes.Name = "ImportLink";
-            diffTypes.DataPropertyName = "ImportLink";
-            diffTypes.MaxDropDownItems = 3;
-            diffTypes.MinimumWidth = 140;
+            DataGridViewComboBoxColumn ImportLinkcolumn = new DataGridViewComboBoxColumn();
+            ImportLinkcolumn.Name = "ImportLink";
+            ImportLinkcolumn.DataPropertyName = "ImportLink";
+            ImportLinkcolumn.MaxDropDownItems = 3;
+            ImportLinkcolumn.MinimumWidth = 140;
             // The combo cell accepts only these two values. Any other ImportLink value in the
             // table raises the grid's DataError.
-            diffTypes.Items.Add("Artifact");
-            diffTypes.Items.Add("Link");
-            diffTypes.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            ImportLinkcolumn.Items.Add("Artifact");
+            ImportLinkcolumn.Items.Add("Link");
+            ImportLinkcolumn.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
 
             // Adding Columns
             ImportFiledataGridView.Columns.Add(LinkIDcolumn);
-            ImportFiledataGridView.Columns.Add(ModObjIDCol);
-            ImportFiledataGridView.Columns.Add(ModObjCaptionCol);
-            ImportFiledataGridView.Columns.Add(diffTypes);
+            ImportFiledataGridView.Columns.Add(ElementNamecolumn);
+            ImportFiledataGridView.Columns.Add(ExternalFilePathcolumn);
+            ImportFiledataGridView.Columns.Add(ImportLinkcolumn);
 
             ImportFiledataGridView.Columns["LinkID"].HeaderText = "LinkID";
             ImportFiledataGridView.Columns["ElementName"].HeaderText = "Element Name";
@@ -127,11 +127,8 @@ namespace DoorsEASync
         {
             foreach (DataGridViewRow row in ImportFiledataGridView.Rows)
             {
-                // Index 3 is the fourth column added, ImportLink. It follows the Columns.Add
-                // order, not DisplayIndex.
-                int getImportLinkCol = 3;
-                if (row.Cells[getImportLinkCol].Value == null || row.Cells[getImportLinkCol].Value == DBNull.Value ||
-                    string.IsNullOrWhiteSpace(row.Cells[getImportLinkCol].Value.ToString()))
+                if (row.Cells["ImportLink"].Value == null || row.Cells["ImportLink"].Value == DBNull.Value ||
+                    string.IsNullOrWhiteSpace(row.Cells["ImportLink"].Value.ToString()))
                 {
                     continueBtn.Enabled = false;
                     Save.Enabled = true;
