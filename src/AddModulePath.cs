@@ -72,13 +72,13 @@ namespace DoorsEASync
             if (eaObj.startDoors() != null)
             {
                 session.sessDoors.runStr(DoorsEAClass.sDXLretunModulepath + "\n string sModulesType =\"Formal Module\" \n mainFunction(sModulesType)");
-                string sModulesType = DoorsEAClass.doors.result;                
-                modulePathTextBox.Text = sModulesType;
+                string sModule = DoorsEAClass.doors.result;                
+                modulePathTextBox.Text = sModule;
                 // The name is the text after the last '/', so "/Proj/Reqs/SysReq" gives "SysReq";
                 // with no '/' LastIndexOf is -1 and the whole path is kept.
-                int index = sModulesType.LastIndexOf('/');
-                sModulesType = sModulesType.Substring(index + 1);
-                MOD_CONC_NAME_VAL.Text = sModulesType;
+                int index = sModule.LastIndexOf('/');
+                sModule = sModule.Substring(index + 1);
+                MOD_CONC_NAME_VAL.Text = sModule;
             }
             this.TopMost = true;
             this.Activate();
