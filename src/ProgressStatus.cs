@@ -22,8 +22,7 @@ namespace DoorsEASync
             InitializeComponent();
 
             // this needs to be done because it's the first time messes up the columns
-            ColumnHeader col;
-            col = new ColumnHeader();
+            ColumnHeader col = new ColumnHeader();
             col.Text = "";
             col.Name = "col1";
             // The single column is narrowed by the scrollbar width, so long lists that show a
@@ -54,8 +53,7 @@ namespace DoorsEASync
 
         public void Display(string sStatus, string sObjectIdentifier)
         {
-            string sState;
-            sState = sStatus + " element with Object Identifier: " + sObjectIdentifier;
+            string sState = sStatus + " element with Object Identifier: " + sObjectIdentifier;
             listView1.Items.Add(new ListViewItem(sState));
             // Update repaints at once instead of waiting for the message loop. Count-1 is always
             // valid because an item was just added.
@@ -100,7 +98,7 @@ namespace DoorsEASync
 
             if (saveFile1.ShowDialog() == DialogResult.OK)
             {
-                fileName = saveFile1.FileName.ToString();
+                fileName = saveFile1.FileName;
                 if (fileName != "")
                 {
                     // An existing file is overwritten. Each list line becomes one text line.
