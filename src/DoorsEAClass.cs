@@ -427,9 +427,9 @@ void addExternalLink(string sModule, string sId, string sPath) {
             {
                 XElement profiles = XElement.Load(ProfilePath(sAction, sProfileName));
                 XElement profile = profiles.Element("Profile");
-                session.SESfromXMLPROfileNAME = (string)profile.Attribute("Name");
-                session.SESfromXMLPROfileElement = (string)profile.Attribute("ProfileElement");
-                session.SESfromXMLPROfileELEmentSTEREOTYPE = (string)profile.Attribute("ProfileStereotype");
+                session.sesFromXMLProfileName = (string)profile.Attribute("Name");
+                session.sesFromXMLProfileElement = (string)profile.Attribute("ProfileElement");
+                session.sesFromXMLProfileElementStereotype = (string)profile.Attribute("ProfileStereotype");
                 foreach (XElement a in profiles.Element("Attributes").Elements("Attribute"))
                     grid.Rows.Add((string)a.Attribute("DoorsAttr"), (string)a.Attribute("EAAttr"), (string)a.Attribute("Tag"));
             }

@@ -131,16 +131,16 @@ namespace DoorsEASync
                 changeColumnsLeftRight(sAction);
                 LoadGridValues(sAction, ProfileName, session.sesPROFILEDefinitionMETHOD);
                 TVbtnVisiblity(sAction);
-                profileName.Text = session.SESfromXMLPROfileNAME;
+                profileName.Text = session.sesFromXMLProfileName;
                 // The grid is already loaded here. The handler raised by this line does not reload
                 // it, because the method is not NEW_PROFILE.
                 actionTypeComBox.SelectedItem = sAction;
                 actionTypeComBox.Enabled = false;
-                string a_Element = session.SESfromXMLPROfileElement;
+                string a_Element = session.sesFromXMLProfileElement;
                 elemTypeDropDown.Text = a_Element;
                 if (a_Element == "Requirement")
                 {
-                    RequirementTypeDropDown.Text = session.SESfromXMLPROfileELEmentSTEREOTYPE;
+                    RequirementTypeDropDown.Text = session.sesFromXMLProfileElementStereotype;
                     RequirementTypeDropDown.Visible = true;
                 }
                 else
@@ -259,7 +259,7 @@ namespace DoorsEASync
                         // The picker reads the EAProperties column, so the DOORS list is reshaped
                         // to the same column name the import list uses.
                         dtDoorsProperties.Columns["Doors"].ColumnName = "EAProperties";
-                        session.seSSDtFilterEAProp = dtDoorsProperties;
+                        session.sesDTFilterEAProp = dtDoorsProperties;
                         configAttrMapping attrConfig = new configAttrMapping();
                         attrConfig.ShowDialog();
 
@@ -324,11 +324,11 @@ namespace DoorsEASync
                     subtable.Rows.Add(dr);
                 }
 
-                session.seSSDtFilterEAProp = subtable;
+                session.sesDTFilterEAProp = subtable;
             }
             else
             {
-                session.seSSDtFilterEAProp = session.sesDTListEAProp;
+                session.sesDTFilterEAProp = session.sesDTListEAProp;
             }
 
             configAttrMapping attrConfig = new configAttrMapping();

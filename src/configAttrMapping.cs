@@ -14,7 +14,7 @@ namespace DoorsEASync
         private Button cancelBtn;
 
         /// <summary>
-        /// Lists session.seSSDtFilterEAProp by its EAProperties member. The chosen text comes back
+        /// Lists session.sesDTFilterEAProp by its EAProperties member. The chosen text comes back
         /// in session.toRem.
         /// </summary>
         public configAttrMapping()
@@ -24,7 +24,7 @@ namespace DoorsEASync
             MinimizeBox = false;
             MaximizeBox = false;
             TopMost = true;
-            eaProptiesList.DataSource = session.seSSDtFilterEAProp;
+            eaProptiesList.DataSource = session.sesDTFilterEAProp;
             eaProptiesList.DisplayMember = "EAProperties";
         }
 

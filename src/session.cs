@@ -31,11 +31,11 @@ namespace DoorsEASync
         public static string tagSNO;
         public static DataTable sesDTListEAProp;
         public static DataTable sesDTListDoorsProp;
-        public static DataTable seSSDtFilterEAProp;
+        public static DataTable sesDTFilterEAProp;
         public static DataTable DTtoShowInGridofMapngWindow;
-        public static string SESfromXMLPROfileNAME;
-        public static string SESfromXMLPROfileElement;
-        public static string SESfromXMLPROfileELEmentSTEREOTYPE;
+        public static string sesFromXMLProfileName;
+        public static string sesFromXMLProfileElement;
+        public static string sesFromXMLProfileElementStereotype;
 
         // import of external links
         public static DataTable sesDTSpecialExternalLinks;
